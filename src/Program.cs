@@ -1,0 +1,10 @@
+namespace ClassLibrary1
+{
+    public class Program
+    {
+        public static void Main()
+        {
+            TimeZoneRepository.main();
+        }
+    }
+}
