@@ -51,12 +51,14 @@ namespace ClassLibrary1
         public static void open_conn() 
         {
             // The connection string is set only on the first call. Open requires conn to be
-            // closed, and each caller closes it after its single command.
+            // closed; each caller closes it after its single command, but one that threw left
+            // it open, so it is closed here first.
             if (conn.ConnectionString.ToString().Length == 0)
             {
                 conn.ConnectionString = "server=127.0.0.1;user id=root;password=;database=mysql;charset=tis620;";
             }
             cmd.Connection = conn;
+            conn.Close();
             conn.Open();
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace ClassLibrary1
@@ -37,6 +38,9 @@ namespace ClassLibrary1
             try
             {
                 run("i\n9001\nTest/ทดสอบ\n");
+                Assert.Contains("\nTest/ทดสอบ9001\n", all_zones());
+                // A name already taken fails, and the calls after it still connect.
+                Assert.Throws<MySqlException>(() => TimeZoneRepository.insert_zone("9004", "Test/ทดสอบ"));
                 Assert.Contains("\nTest/ทดสอบ9001\n", all_zones());
             }
             finally
