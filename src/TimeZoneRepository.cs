@@ -53,7 +53,7 @@ namespace ClassLibrary1
             // The connection string is set only on the first call. Open requires conn to be
             // closed; each caller closes it after its single command, but one that threw left
             // it open, so it is closed here first.
-            if (conn.ConnectionString.ToString().Length == 0)
+            if (conn.ConnectionString.Length == 0)
             {
                 conn.ConnectionString = "server=127.0.0.1;user id=root;password=;database=mysql;charset=tis620;";
             }
@@ -94,7 +94,7 @@ namespace ClassLibrary1
                 + "@zid" + ",'".TrimEnd('\'') + "@zname" + ")";
             cmd.Parameters.AddWithValue("@zid", zid);
             cmd.Parameters.AddWithValue("@zname", zname);
-            int test = cmd.ExecuteNonQuery();
+            cmd.ExecuteNonQuery();
             conn.Close();
         }
         public static void delete_zone(string zid)
@@ -103,7 +103,7 @@ namespace ClassLibrary1
             cmd.Parameters.Clear();
             cmd.CommandText = "delete from time_zone_name where time_zone_id = @zid";
             cmd.Parameters.AddWithValue("@zid", zid);
-            int test = cmd.ExecuteNonQuery();
+            cmd.ExecuteNonQuery();
             conn.Close();
         }
         public static void update_zone(string zid, string zname)
@@ -114,7 +114,7 @@ namespace ClassLibrary1
                 + " where time_zone_id = @zid";
             cmd.Parameters.AddWithValue("@zname", zname);
             cmd.Parameters.AddWithValue("@zid", zid);
-            int test = cmd.ExecuteNonQuery();
+            cmd.ExecuteNonQuery();
             conn.Close();
         }
     }
