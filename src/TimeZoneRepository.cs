@@ -88,10 +88,7 @@ namespace ClassLibrary1
         {
             open_conn();
             cmd.Parameters.Clear();
-            // ",'".TrimEnd('\'') is just ",", so the text becomes "values(@zid,@zname)" and both
-            // values travel as parameters.
-            cmd.CommandText = "insert into time_zone_name (time_zone_id,name)values("
-                + "@zid" + ",'".TrimEnd('\'') + "@zname" + ")";
+            cmd.CommandText = "insert into time_zone_name (time_zone_id,name)values(@zid,@zname)";
             cmd.Parameters.AddWithValue("@zid", zid);
             cmd.Parameters.AddWithValue("@zname", zname);
             cmd.ExecuteNonQuery();
@@ -110,7 +107,7 @@ namespace ClassLibrary1
         {
             open_conn();
             cmd.Parameters.Clear();
-            cmd.CommandText = "update time_zone_name set " + "name = @zname"
+            cmd.CommandText = "update time_zone_name set name = @zname"
                 + " where time_zone_id = @zid";
             cmd.Parameters.AddWithValue("@zname", zname);
             cmd.Parameters.AddWithValue("@zid", zid);
